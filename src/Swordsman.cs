@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class Swordsman : MonoBehaviour
+{
+    private Vector3 TransformStart;
+    private int direction;
+    bool bb = true;
+    // Use this for initialization
+    void Start()
+    {
+        Game.instance.isRun = false;
+        TransformStart = transform.position;
+        GetComponent<Rigidbody2D>().velocity = new Vector2(3f, GetComponent<Rigidbody2D>().velocity.y);
+        direction = 0;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Game.instance.isRun == false)
+        {
+
+            // Skipped while moving at full speed 3; runs again after the stop at a turn or when
+            // something slows the body.
+            if (Mathf.Abs(GetComponent<Rigidbody2D>().velocity.x) < 3f && direction == 0)
+            {
+                GetComponent<Rigidbody2D>().velocity = new Vector2(3f, GetComponent<Rigidbody2D>().velocity.y);
+                transform.localScale = new Vector2(-1, 1);
+                GetComponent<Animator>().Play("Run");
+                // Distance is from the spawn point either way, so after turning it still exceeds
+                // 10; bb blocks another turn for 3 seconds.
+                if (Vector3.Distance(TransformStart,this.transform.position) >10f&& bb==true)
+                {
+                    // Zero speed lets the other branch start next frame.
+                    GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+                    direction = 1;
+                    bb = false;
+                    Invoke("BoolBB", 3);
+                }
+            }
+            else if (Mathf.Abs(GetComponent<Rigidbody2D>().velocity.x) < 3f && direction == 1)
+            {
+                GetComponent<Rigidbody2D>().velocity = new Vector2(-3f, GetComponent<Rigidbody2D>().velocity.y);
+                transform.localScale = new Vector2(1, 1);
+                GetComponent<Animator>().Play("Run"); 
+                if (Vector3.Distance(TransformStart, this.transform.position) > 10f && bb == true)
+                {
+                    GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+                    direction = 0;
+                    bb = false;
+                    Invoke("BoolBB", 3);
+                }
+            }
+        }
+    }
+    void BoolBB()
+    {
+        bb = true;
+    }
+}
