@@ -6,10 +6,10 @@ namespace UnityEngine;
 
 public class Rigidbody2D : Component {
 	public Vector2 velocity;
-	public float mass = 1, drag;
+	public float drag;
 
 	public void AddForce (Vector2 force) {
-		velocity = velocity + force * (Time.deltaTime / mass);
+		velocity = velocity + force * Time.deltaTime;
 	}
 }
 
