@@ -4,7 +4,7 @@ public class Archer : MonoBehaviour {
 
 	private Vector3 TransformStart;
 	private int direction;
-	private bool bb = true;
+	private bool canTurn = true;
 
 	// Use this for initialization
 	void Start () {
@@ -24,28 +24,28 @@ public class Archer : MonoBehaviour {
 					GetComponent<Rigidbody2D> ().velocity = new Vector2 (3, GetComponent<Rigidbody2D> ().velocity.y);
 					transform.localScale = new Vector2 (-1, 1);
 					GetComponent<Animator> ().Play ("Run");
-				if (Vector3.Distance(TransformStart, this.transform.position) > 10 && bb) {
+				if (Vector3.Distance(TransformStart, this.transform.position) > 10 && canTurn) {
 					GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 					direction =1;
-					bb = false;
-					// bb stays false for 3 seconds, so later frames cannot trigger another turn.
-					Invoke("BoolBB", 3);
+					canTurn = false;
+					// canTurn stays false for 3 seconds, so later frames cannot trigger another turn.
+					Invoke("AllowTurn", 3);
 				}	
 			} else if (Mathf.Abs (GetComponent<Rigidbody2D> ().velocity.x) < 3 && direction == 1) {
 					GetComponent<Rigidbody2D> ().velocity = new Vector2 (-3, GetComponent<Rigidbody2D> ().velocity.y);
 					transform.localScale = new Vector2 (1, 1);
 					GetComponent<Animator> ().Play ("Run");
-				if (Vector3.Distance(TransformStart, this.transform.position) > 10 && bb) {
+				if (Vector3.Distance(TransformStart, this.transform.position) > 10 && canTurn) {
 					GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 					direction = 0;
-					bb = false;
-					Invoke("BoolBB", 3);
+					canTurn = false;
+					Invoke("AllowTurn", 3);
 				}
 			}
 		}
 	}
 	
-	void BoolBB(){
-		bb = true;
+	void AllowTurn(){
+		canTurn = true;
 	}
 }

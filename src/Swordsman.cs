@@ -4,7 +4,7 @@ public class Swordsman : MonoBehaviour
 {
     private Vector3 TransformStart;
     private int direction;
-    bool bb = true;
+    bool canTurn = true;
     // Use this for initialization
     void Start()
     {
@@ -28,14 +28,14 @@ public class Swordsman : MonoBehaviour
                 transform.localScale = new Vector2(-1, 1);
                 GetComponent<Animator>().Play("Run");
                 // Distance is from the spawn point either way, so after turning it still exceeds
-                // 10; bb blocks another turn for 3 seconds.
-                if (Vector3.Distance(TransformStart,this.transform.position) >10f&& bb==true)
+                // 10; canTurn blocks another turn for 3 seconds.
+                if (Vector3.Distance(TransformStart,this.transform.position) >10f&& canTurn==true)
                 {
                     // Zero speed lets the other branch start next frame.
                     GetComponent<Rigidbody2D>().velocity = Vector2.zero;
                     direction = 1;
-                    bb = false;
-                    Invoke("BoolBB", 3);
+                    canTurn = false;
+                    Invoke("AllowTurn", 3);
                 }
             }
             else if (Mathf.Abs(GetComponent<Rigidbody2D>().velocity.x) < 3f && direction == 1)
@@ -43,18 +43,18 @@ public class Swordsman : MonoBehaviour
                 GetComponent<Rigidbody2D>().velocity = new Vector2(-3f, GetComponent<Rigidbody2D>().velocity.y);
                 transform.localScale = new Vector2(1, 1);
                 GetComponent<Animator>().Play("Run"); 
-                if (Vector3.Distance(TransformStart, this.transform.position) > 10f && bb == true)
+                if (Vector3.Distance(TransformStart, this.transform.position) > 10f && canTurn == true)
                 {
                     GetComponent<Rigidbody2D>().velocity = Vector2.zero;
                     direction = 0;
-                    bb = false;
-                    Invoke("BoolBB", 3);
+                    canTurn = false;
+                    Invoke("AllowTurn", 3);
                 }
             }
         }
     }
-    void BoolBB()
+    void AllowTurn()
     {
-        bb = true;
+        canTurn = true;
     }
 }
