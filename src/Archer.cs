@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Archer : MonoBehaviour {
 
-	private Vector3 TransformStart;
+	private Vector3 startPosition;
 	private int direction;
 	private bool canTurn = true;
 
@@ -10,7 +10,7 @@ public class Archer : MonoBehaviour {
 	void Start () {
 		Game.instance.isRun = false;
 		// Both turn checks measure distance from this one saved position, which is never updated.
-		TransformStart = this.transform.position;
+		startPosition = this.transform.position;
 		GetComponent<Rigidbody2D>().velocity = new Vector2 (3,GetComponent<Rigidbody2D>().velocity.y);
 		direction = 0;
 	}
@@ -24,7 +24,7 @@ public class Archer : MonoBehaviour {
 					GetComponent<Rigidbody2D> ().velocity = new Vector2 (3, GetComponent<Rigidbody2D> ().velocity.y);
 					transform.localScale = new Vector2 (-1, 1);
 					GetComponent<Animator> ().Play ("Run");
-				if (Vector3.Distance(TransformStart, this.transform.position) > 10 && canTurn) {
+				if (Vector3.Distance(startPosition, this.transform.position) > 10 && canTurn) {
 					GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 					direction =1;
 					canTurn = false;
@@ -35,7 +35,7 @@ public class Archer : MonoBehaviour {
 					GetComponent<Rigidbody2D> ().velocity = new Vector2 (-3, GetComponent<Rigidbody2D> ().velocity.y);
 					transform.localScale = new Vector2 (1, 1);
 					GetComponent<Animator> ().Play ("Run");
-				if (Vector3.Distance(TransformStart, this.transform.position) > 10 && canTurn) {
+				if (Vector3.Distance(startPosition, this.transform.position) > 10 && canTurn) {
 					GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 					direction = 0;
 					canTurn = false;

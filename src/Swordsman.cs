@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class Swordsman : MonoBehaviour
 {
-    private Vector3 TransformStart;
+    private Vector3 startPosition;
     private int direction;
     bool canTurn = true;
     // Use this for initialization
     void Start()
     {
         Game.instance.isRun = false;
-        TransformStart = transform.position;
+        startPosition = transform.position;
         GetComponent<Rigidbody2D>().velocity = new Vector2(3f, GetComponent<Rigidbody2D>().velocity.y);
         direction = 0;
     }
@@ -29,7 +29,7 @@ public class Swordsman : MonoBehaviour
                 GetComponent<Animator>().Play("Run");
                 // Distance is from the spawn point either way, so after turning it still exceeds
                 // 10; canTurn blocks another turn for 3 seconds.
-                if (Vector3.Distance(TransformStart,this.transform.position) >10f&& canTurn==true)
+                if (Vector3.Distance(startPosition,this.transform.position) >10f&& canTurn==true)
                 {
                     // Zero speed lets the other branch start next frame.
                     GetComponent<Rigidbody2D>().velocity = Vector2.zero;
@@ -43,7 +43,7 @@ public class Swordsman : MonoBehaviour
                 GetComponent<Rigidbody2D>().velocity = new Vector2(-3f, GetComponent<Rigidbody2D>().velocity.y);
                 transform.localScale = new Vector2(1, 1);
                 GetComponent<Animator>().Play("Run"); 
-                if (Vector3.Distance(TransformStart, this.transform.position) > 10f && canTurn == true)
+                if (Vector3.Distance(startPosition, this.transform.position) > 10f && canTurn == true)
                 {
                     GetComponent<Rigidbody2D>().velocity = Vector2.zero;
                     direction = 0;
